@@ -414,9 +414,7 @@ public class ClassificheFinali : MonoBehaviour {
         
         premioLbFinal.text=premioFinal.ToString();
         
-        // sgheiFinal is a public field, so this total depends on what the inspector set, not on
-        // the saved money.
-        sgheiLbFinal.text=(sgheiFinal+premioFinal).ToString();
+        sgheiLbFinal.text=(PlayerPrefs.GetInt("sghei")+premioFinal).ToString();
     }
     
     public void CampionatoFinito(){
