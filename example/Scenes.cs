@@ -83,7 +83,7 @@ public static class Scenes
 		New("Checkpoint", typeof(MeshRenderer), typeof(BoxCollider), typeof(removeMesh));
 		New("FrontLights", typeof(spegniFariAvanti));
 		New("Reflections", typeof(keepACube)).GetComponent<keepACube>().renderFromPosition = car.transform;
-		Fill("prevAggre");
+		Fill("prevAggre", "posizioni");
 		return rallies[(level - 1) / 6] + " " + ((level - 1) % 6 + 1);
 	}
 

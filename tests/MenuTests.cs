@@ -110,6 +110,7 @@ public class MenuTests
 		Play("click Menu openGarage", "key escape");
 		Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
 		Assert.Equal(Environment.UserName, Text("userName"));
+		Assert.Equal("Logout", Text("inOrOut"));
 		Assert.False(Open("GPlusConnect"));
 	}
 

@@ -15,7 +15,7 @@ namespace UnityEngine
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
-			t = Mathf.Clamp01(t);
+			t = Math.Max(0, Math.Min(1, t));
 			return a + (b - a) * t;
 		}
 
@@ -35,7 +35,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static float Clamp01(float f) { return Math.Max(0, Math.Min(1, f)); }
 	}
 
 	public static class Random
