@@ -47,11 +47,11 @@ public static class Example
 			case "drive":
 				Drivetrain drivetrain = Car().GetComponent<Drivetrain>();
 				drivetrain.gear = int.Parse(words[1]);
-				drivetrain.rpm = float.Parse(words[2]);
-				Car().GetComponent<Rigidbody>().velocity = new Vector3(0, 0, float.Parse(words[3]));
+				drivetrain.rpm = Number(words[2]);
+				Car().GetComponent<Rigidbody>().velocity = new Vector3(0, 0, Number(words[3]));
 				break;
 			case "wait":
-				for (int i = (int)Math.Round(float.Parse(words[1]) / Time.deltaTime); i > 0; i--) Engine.Frame();
+				for (int i = (int)Math.Round(Number(words[1]) / Time.deltaTime); i > 0; i--) Engine.Frame();
 				Engine.Settle();
 				return;
 			case "show": Show(words.Length > 1 ? new[] { Find(words[1]) } : Engine.Objects.ToArray()); return;
@@ -63,6 +63,8 @@ public static class Example
 		Engine.Frame();
 		Engine.Settle();
 	}
+
+	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 
 	public static GameObject Find(string name)
 	{

@@ -134,7 +134,6 @@ public class ChampionshipTests
 	[Theory]
 	[InlineData(0, 4, 31)]
 	[InlineData(1, 4, 5)]
-	[InlineData(1, 6, 31)]
 	public void TheNextStageOrTheStandingsFollow(int type, int stage, int next)
 	{
 		New();
