@@ -45,10 +45,10 @@ public static class Example
 				break;
 			case "hit": Hit(Find(words[1])); break;
 			case "drive":
-				Drivetrain drivetrain = Car().GetComponent<Drivetrain>();
-				drivetrain.gear = int.Parse(words[1]);
-				drivetrain.rpm = Number(words[2]);
-				Car().GetComponent<Rigidbody>().velocity = new Vector3(0, 0, Number(words[3]));
+				GameObject car = Car();
+				car.GetComponent<Drivetrain>().gear = int.Parse(words[1]);
+				car.GetComponent<Drivetrain>().rpm = Number(words[2]);
+				car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, Number(words[3]));
 				break;
 			case "wait":
 				for (int i = (int)Math.Round(Number(words[1]) / Time.deltaTime); i > 0; i--) Engine.Frame();

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -73,7 +74,7 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public T[] GetComponents<T>() { return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray(); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		/// <summary>Calls the method on every component that has it: a click, a press or a trigger.</summary>
 		public void SendMessage(string methodName, object value = null)
