@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -12,6 +13,7 @@ public static class Example
 	public static void Main()
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+		Engine.prefsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Program", "PlayerPrefs");
 		Engine.sceneBuilder = level => {
 			string name = Scenes.Build(level);
 			Console.WriteLine("scene " + level + " " + name);
@@ -37,6 +39,7 @@ public static class Example
 		switch (words[0]) {
 			case "click": Find(words[1]).SendMessage(words[2]); break;
 			case "type": Find(words[1]).GetComponent<UILabel>().text = string.Join(" ", words.Skip(2)); break;
+			case "slide": Find(words[1]).GetComponent<UISlider>().value = Number(words[2]); break;
 			case "press": Find(words[1]).SendMessage("OnPress", true); break;
 			case "release": Find(words[1]).SendMessage("OnPress", false); break;
 			case "key":

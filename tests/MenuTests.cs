@@ -142,6 +142,8 @@ public class MenuTests
 		Assert.Equal(1, Int("graphics"));
 		Play("click settingsWindow SetGraphicsHigh");
 		Assert.Equal(5, QualitySettings.GetQualityLevel());
+		Play("slide sensitPerc 0.3", "click settingsWindow SetSense");
+		Assert.Equal(0.3f, PlayerPrefs.GetFloat("sense"));
 		Play("click Menu closeSettings", "click Menu openSettings");
 		Assert.Equal(UIButtonColor.State.Normal, Get<UIButton>("touch").state);
 		Assert.Equal(UIButtonColor.State.Normal, Get<UIButton>("graphHi").state);

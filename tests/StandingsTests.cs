@@ -60,7 +60,7 @@ public class StandingsTests
 		Assert.Equal(25, points[0]);
 		Assert.Equal(25, points[1]);
 		Assert.Equal(15, points[9]);
-		Assert.Null(Get<UILabel>("nomi1").text);
+		Assert.Equal("", Text("nomi1"));
 		Play("click Standings ShowProgressive", "click Standings ShowProgressive", "click Standings ShowProgressive");
 		Assert.Equal("Rally of Finland - Reward", Text("paycheckOf"));
 		PlayerPrefs.SetInt("noHack", 1);

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UILabel : MonoBehaviour
 {
-	public string text;
+	public string text = "";
 }
 
 public class UISprite : MonoBehaviour

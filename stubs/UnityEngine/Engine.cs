@@ -12,6 +12,8 @@ namespace UnityEngine
 	{
 		/// <summary>Builds a scene's objects for a level index and returns the scene's name.</summary>
 		public static Func<int, string> sceneBuilder;
+		/// <summary>Where PlayerPrefs are kept between runs; null keeps them in memory for the run alone.</summary>
+		public static string prefsFile;
 		internal static int pending = -1;
 		internal static int frame, loadFrame;
 		static bool building, justLoaded;

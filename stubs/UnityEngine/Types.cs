@@ -2,6 +2,7 @@
 // preferences, levels, input, logging, and components that draw or play nothing on this machine.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -52,20 +53,50 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get { return (Engine.frame - Engine.loadFrame) * deltaTime; } }
 	}
 
-	/// <summary>Kept in memory for the run of the program.</summary>
+	/// <summary>Kept in memory, and in the start's file (Engine.prefsFile) where it names one, as the device keeps them.</summary>
 	public static class PlayerPrefs
 	{
-		internal static readonly SortedDictionary<string, object> store = new SortedDictionary<string, object>();
+		static SortedDictionary<string, object> kept;
+
+		internal static SortedDictionary<string, object> store { get { if (kept == null) Read(); return kept; } }
 
 		public static int GetInt(string key) { return store.TryGetValue(key, out object v) && v is int i ? i : 0; }
 		public static float GetFloat(string key) { return store.TryGetValue(key, out object v) && v is float f ? f : 0; }
 		public static string GetString(string key) { return store.TryGetValue(key, out object v) && v is string s ? s : ""; }
-		public static void SetInt(string key, int value) { store[key] = value; }
-		public static void SetFloat(string key, float value) { store[key] = value; }
-		public static void SetString(string key, string value) { store[key] = value; }
+		public static void SetInt(string key, int value) { store[key] = value; Write(); }
+		public static void SetFloat(string key, float value) { store[key] = value; Write(); }
+		public static void SetString(string key, string value) { store[key] = value; Write(); }
 		public static bool HasKey(string key) { return store.ContainsKey(key); }
-		public static void DeleteKey(string key) { store.Remove(key); }
-		public static void DeleteAll() { store.Clear(); }
+		public static void DeleteKey(string key) { store.Remove(key); Write(); }
+		public static void DeleteAll() { store.Clear(); Write(); }
+
+		/// <summary>Each key with its type, 'i', 'f' or 's', and its value.</summary>
+		static void Read()
+		{
+			kept = new SortedDictionary<string, object>();
+			if (Engine.prefsFile == null || !File.Exists(Engine.prefsFile)) return;
+			using (BinaryReader reader = new BinaryReader(File.OpenRead(Engine.prefsFile)))
+				for (int n = reader.ReadInt32(); n > 0; n--) {
+					string key = reader.ReadString();
+					char type = reader.ReadChar();
+					kept[key] = type == 'i' ? reader.ReadInt32() : type == 'f' ? reader.ReadSingle() : (object)reader.ReadString();
+				}
+		}
+
+		static void Write()
+		{
+			if (Engine.prefsFile == null) return;
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(Engine.prefsFile)));
+			using (BinaryWriter writer = new BinaryWriter(File.Create(Engine.prefsFile))) {
+				writer.Write(kept.Count);
+				foreach (KeyValuePair<string, object> pref in kept) {
+					writer.Write(pref.Key);
+					if (pref.Value is int i) { writer.Write('i'); writer.Write(i); }
+					else if (pref.Value is float f) { writer.Write('f'); writer.Write(f); }
+					else { writer.Write('s'); writer.Write((string)pref.Value); }
+				}
+			}
+		}
 	}
 
 	public static class Application
