@@ -63,7 +63,7 @@ public class GarageHandler : MonoBehaviour
 		
 	{
 		// Back closes the innermost open dialog first and only leaves the scene when none is open.
-		if (Input.GetKey(KeyCode.Escape)){
+		if (Input.GetKeyDown(KeyCode.Escape)){
 			if (confirmPurchase.activeInHierarchy){
 				confirmPurchase.SetActive(false);  //hands over back button event if navigating shop
 			}  else if (confirmShop.activeInHierarchy){

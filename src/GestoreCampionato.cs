@@ -143,11 +143,11 @@ public class GestoreCampionato : MonoBehaviour {
 				tempiAccum = PlayerPrefsX.GetFloatArray("tempiAccum");
 			}
 		
-			if(thisStage == 1)
+			if(thisStage == 1 || thisStage == 7 || thisStage == 13 || thisStage == 19 || thisStage == 25)
 			{
-				// Resetting on scene 1 lets the first stage's rival times be generated below,
-				// since thisStage must exceed StageComputed.
-				PlayerPrefs.SetInt("StageComputed", 0);
+				// Resetting on a scene that opens a championship lets its rival times be generated
+				// below, on a retry too, since thisStage must exceed StageComputed.
+				PlayerPrefs.SetInt("StageComputed", thisStage - 1);
 			}
 		
 		
@@ -224,7 +224,7 @@ public class GestoreCampionato : MonoBehaviour {
 		
 			// Rival times are rolled only once per stage: after the finish, StageComputed holds
 			// this level, so a reload with Ripeti reuses the saved totals and tempiStage instead
-			// of adding new times.
+			// of adding new times, and takes the player's last time out of the saved total.
 			if(thisStage > PlayerPrefs.GetInt("StageComputed"))
 			{
 				for(int i = 0; i < tempiStage.Length - 1; i++)
@@ -240,6 +240,9 @@ public class GestoreCampionato : MonoBehaviour {
 			
 					PlayerPrefsX.SetFloatArray("tempiStage", tempiStage);
 				}
+			}else{
+				tempiStage = PlayerPrefsX.GetFloatArray("tempiStage");
+				tempiAccum[9] -= tempiStage[9];
 			}
 
 
@@ -260,8 +263,9 @@ public class GestoreCampionato : MonoBehaviour {
 			((StartTiming)StartTimingCo).TimeStart = false;
 		}
 		
-		// The aggregate standings are built a single time, on the first frame after the finish.
-		if(EndRace && !classificaChiamata)
+		// The aggregate standings are built a single time, on the first frame after a championship
+		// finish.
+		if(EndRace && !classificaChiamata && !StageArcade.ArcadeMode)
 		{
 			classifica();
 			classificaChiamata = true;
@@ -293,6 +297,7 @@ public class GestoreCampionato : MonoBehaviour {
 			UIRootFine.SetActive(true);
 			PlayerTime = Time.timeSinceLevelLoad - offset;
 			tempiStage[9] = PlayerTime;
+			PlayerPrefsX.SetFloatArray("tempiStage", tempiStage);
 			mostraTempoInit.text = "Stage completed in: " + FormatTime(PlayerTime);
 
 			// The player's time is added to the total before saving, so classifica reads the
@@ -325,6 +330,7 @@ public class GestoreCampionato : MonoBehaviour {
 			}else{
 
 				PlayerTime = Time.timeSinceLevelLoad - offset;
+				EndRace = true;
 			
 				int game = Application.loadedLevel;
 			string lea = "c" + game;
@@ -547,6 +553,7 @@ public class GestoreCampionato : MonoBehaviour {
 		}
 		for(int i = 0; i < posizioniDopo.Length; i++)
 		{
+			posizioniDopo[i].transform.localPosition = new Vector3(posizioniDopo[i].transform.localPosition.x, 400 - offsetPosizione[i] * 60, posizioniDopo[i].transform.localPosition.z);
 			posizioniDopoNum[i].text = (offsetPosizione[i] + 1) + "";
 			TempiAccumulatiFinali[i].text = FormatTime(tempiStage[i]);
 		}

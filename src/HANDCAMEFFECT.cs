@@ -13,6 +13,7 @@ public class HandCamEffect : MonoBehaviour {
 	public GameObject GameRoot;
 
 	Component CamSmoothFollowCo;
+	Vector3 originalCameraPosition;
 
 	// Use this for initialization
 	void Start () {
@@ -21,13 +22,14 @@ public class HandCamEffect : MonoBehaviour {
 
 		CamSmoothFollow = gameObject;
 		CamSmoothFollowCo = CamSmoothFollow.GetComponent<CamSmoothFollow>();
+		// The shake is taken around where the camera stands at start, so offsets don't add up.
+		originalCameraPosition = Camera.main.transform.position;
 
 	}
 	
 
 	void Update () {
 	
-		Vector3 originalCameraPosition = Camera.main.transform.position;
 
 		// The offset is at most 0.1 × magnitude per axis; the face factor and the halfway lerp
 		// bring it down to 0.05 × magnitude.

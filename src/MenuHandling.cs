@@ -108,8 +108,8 @@ public class MenuHandling : MonoBehaviour {
 		
 		
 		
-		// Handlers are added on every Start and never removed, so each visit to this scene adds
-		// another pair.
+		// Handlers are added on every Start and removed in OnDestroy, so only the live menu hears
+		// a sign-in.
 		GooglePlayConnection.ActionPlayerConnected += OnPlayerConnected;		
 		GooglePlayConnection.ActionPlayerDisconnected += OnPlayerDisconnected;
 		
@@ -133,6 +133,11 @@ public class MenuHandling : MonoBehaviour {
 
 	}
 	
+
+	void OnDestroy () {
+		GooglePlayConnection.ActionPlayerConnected -= OnPlayerConnected;
+		GooglePlayConnection.ActionPlayerDisconnected -= OnPlayerDisconnected;
+	}
 
 	void FixedUpdate () {
 		moneyDisplay.text=""+PlayerPrefs.GetInt("sghei");
@@ -172,19 +177,18 @@ public class MenuHandling : MonoBehaviour {
 	public void NewSChamp()
 	{
 		ChampionshipType.SetActive(false);
-		int[] Punti=new int[10];
-		PlayerPrefsX.SetIntArray("PuntiPiloti",Punti);
 		
 		if (!PlayerPrefs.HasKey("SelectedCar")){
 			loadHandler.LivelloDaCaricare=32;
 			Application.LoadLevel(34);
 		}  else
 		{
-			// Cars 3 to 8 may enter this championship; the 10-entry points array is reset before
-			// the car check.
+			// Cars 3 to 8 may enter this championship.
 			if (PlayerPrefs.GetInt("SelectedCar")>2 && PlayerPrefs.GetInt("SelectedCar")<9){
 				
 				PlayerPrefs.DeleteKey("StageComputed");
+				int[] Punti=new int[10];
+				PlayerPrefsX.SetIntArray("PuntiPiloti",Punti);
 				PlayerPrefs.DeleteKey("RallyChampsDone");
 				PlayerPrefs.SetInt("ChampionshipType",1);
 				loadHandler.LivelloDaCaricare=1;

@@ -3,16 +3,18 @@ using UnityEngine;
 public class shakeMen : MonoBehaviour {
 
 	public float magnitude;
+	Vector3 pos;
 
 	// Use this for initialization
 	void Start () {
 	
+		// The shake is taken around where the camera stands at start, so offsets don't add up.
+		pos = Camera.main.transform.position;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-		Vector3 pos = Camera.main.transform.position;
 
 		float r = 1 - Random.value;
 		

@@ -11,7 +11,7 @@ public class ArcadeTests
 		Play("click Italy GoToStageOne");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.False(Open("preRootClassific") || Open("prevAggre"));
-		Play("hit Start", "wait 100", "hit Finish");
+		Play("hit Start", "wait 100", "hit Finish", "hit Finish");
 		Assert.Equal("1000", Text("prize"));
 		Assert.Equal(1000, Int("sghei"));
 		Assert.Equal(100, PlayerPrefs.GetFloat("Time1"));

@@ -46,15 +46,17 @@ public class ChampionshipTests
 	[InlineData("NewSChamp", 2, "needSChamp")]
 	[InlineData("NewSChamp", 9, "needSChamp")]
 	[InlineData("NewBChamp", 8, "needBChamp")]
-	public void AnUnfittingCarOpensItsNeedAndNoCarGoesToTheGarage(string method, int car, string need)
+	public void AnUnfittingCarOpensItsNeedAndNoCarGoesToTheGarageKeepingThePoints(string method, int car, string need)
 	{
 		Start(0);
+		PlayerPrefsX.SetIntArray("PuntiPiloti", new[] { 5 });
 		Play("click Menu " + method);
 		Assert.Equal(32, Application.loadedLevel);
 		PlayerPrefs.SetInt("SelectedCar", car);
 		Play("key escape", "click Menu " + method);
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.True(Open(need));
+		Assert.Equal(new[] { 5 }, PlayerPrefsX.GetIntArray("PuntiPiloti"));
 		Play("click Menu shutJSChamp");
 		Assert.False(Open(need));
 	}
@@ -116,19 +118,26 @@ public class ChampionshipTests
 		Assert.Equal("Aggregate", Text("Standing"));
 		Play("click Finish Ripeti");
 		Assert.Equal(2, Application.loadedLevel);
-		Assert.Equal(rivals, PlayerPrefsX.GetFloatArray("tempiStage"));
+		Assert.Equal(rivals.Take(9), PlayerPrefsX.GetFloatArray("tempiStage").Take(9));
+		Play("hit Start", "wait 110", "hit Finish");
+		Assert.Equal(110, PlayerPrefsX.GetFloatArray("tempiAccum")[9]);
+		Assert.Equal(2, Int("stageswon"));
 		Play("click Finish CaricaProssimoLiv");
 		Assert.Equal(3, Application.loadedLevel);
 	}
 
 	[Fact]
-	public void ASlowerFinishCountsTheStageButNotAWin()
+	public void ASlowerFinishCountsTheStageButNotAWinAndARetryRollsTheRivalsAgain()
 	{
-		Start(1);
+		Start(7);
 		Play("hit Start", "wait 150", "hit Finish", "hit Finish");
 		Assert.Equal(0, Int("stageswon"));
 		Assert.Equal(1, Int("stagemade"));
 		Assert.Equal(150, PlayerPrefsX.GetFloatArray("tempiAccum")[9]);
+		Play("click Finish Ripeti", "hit Start", "wait 100", "hit Finish");
+		Assert.Equal(1, Int("stageswon"));
+		Assert.InRange(PlayerPrefsX.GetFloatArray("tempiAccum")[0], 144, 145);
+		Assert.Equal(100, PlayerPrefsX.GetFloatArray("tempiAccum")[9]);
 	}
 
 	[Theory]

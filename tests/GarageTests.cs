@@ -77,10 +77,11 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void EscapeClosesTheOpenDialogThenLeaves()
+	public void EscapeHeldClosesTheOpenDialogThenAPressLeaves()
 	{
 		Start(0);
-		Play("click Menu openGarage", "click Garage PurchaseOrSelect", "key escape");
+		Play("click Menu openGarage", "click Garage PurchaseOrSelect");
+		Engine.Press(KeyCode.Escape, 2);
 		Assert.False(Open("confirmPurchase"));
 		Assert.Equal(32, Application.loadedLevel);
 		PlayerPrefs.SetInt("sghei", 0);

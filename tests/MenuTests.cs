@@ -47,10 +47,11 @@ public class MenuTests
 	public void SoundsPlayAndTheCameraAndShowcaseMove()
 	{
 		Start(0);
-		Play("click Menu confirmSound", "click Menu coinDrop", "wait 1");
+		Play("click Menu confirmSound", "click Menu coinDrop", "wait 100");
 		Assert.Contains("Sound OkSound", Log.ToString());
 		Assert.Contains("Sound CoinDrop", Log.ToString());
 		Assert.NotEqual(new Vector3(), Get<Transform>("Camera").position);
+		Assert.InRange(Get<Transform>("Camera").position.magnitude, 0, 0.08f);
 		Assert.True(Get<Transform>("Showcase").localEulerAngles.y >= 30);
 	}
 
@@ -79,10 +80,12 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void SignInConnectsDisconnectsAndShowsTheBoard()
+	public void SignInReachesOnlyTheLiveMenuConnectsDisconnectsAndShowsTheBoard()
 	{
 		Start(0);
-		Play("click Menu showLeaderboard");
+		UILabel left = Get<UILabel>("userName");
+		Play("click Menu openGarage", "key escape", "click Menu showLeaderboard");
+		Assert.Equal("", left.text);
 		Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
 		Assert.Equal(Environment.UserName, Text("userName"));
 		Assert.True(Open("ProcessoNome"));

@@ -50,12 +50,13 @@ public class StageTests
 	}
 
 	[Fact]
-	public void TheHandHeldCameraShakesUntilChangePOVHandsOver()
+	public void TheHandHeldCameraShakesAroundItsStartUntilChangePOVHandsOver()
 	{
 		Start(1);
-		Play("wait 1");
+		Play("wait 100");
 		Vector3 shaken = Get<Transform>("Camera").position;
 		Assert.NotEqual(new Vector3(), shaken);
+		Assert.InRange(shaken.magnitude, 0, 0.08f);
 		Assert.Equal(12, Example.Find("Camera").layer);
 		Play("click Camera ChangePOV", "wait 1");
 		Assert.Equal(shaken, Get<Transform>("Camera").position);

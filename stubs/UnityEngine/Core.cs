@@ -14,15 +14,23 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
 
+		/// <summary>Awoken scripts hear OnDestroy, as in Unity.</summary>
 		public static void Destroy(Object o)
 		{
 			o.destroyed = true;
 			if (o is GameObject go) {
 				GameObject.all.Remove(go);
-				foreach (Component c in go.components) c.destroyed = true;
+				foreach (Component c in go.components) Ended(c);
 			} else if (o is Component c) {
 				c.gameObject.components.Remove(c);
+				Ended(c);
 			}
+		}
+
+		static void Ended(Component c)
+		{
+			c.destroyed = true;
+			if (c is MonoBehaviour b && b.awoken) Engine.Call(b, "OnDestroy");
 		}
 
 		public static void DestroyImmediate(Object o) { Destroy(o); }

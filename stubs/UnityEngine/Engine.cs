@@ -48,11 +48,12 @@ namespace UnityEngine
 			while (pending >= 0 || justLoaded) Frame();
 		}
 
-		/// <summary>Holds a key down for one frame.</summary>
-		public static void Press(KeyCode key)
+		/// <summary>Holds a key down for that many frames.</summary>
+		public static void Press(KeyCode key, int frames = 1)
 		{
 			Input.held.Add(key);
-			Frame();
+			Input.downFrame = frame + 1;
+			for (int i = 0; i < frames; i++) Frame();
 			Input.held.Remove(key);
 		}
 

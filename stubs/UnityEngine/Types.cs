@@ -127,7 +127,9 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
+		internal static int downFrame;
+		/// <summary>Only in the first frame that the key is held.</summary>
+		public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && Engine.frame == downFrame; }
 	}
 
 	public static class Debug
