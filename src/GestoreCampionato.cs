@@ -138,16 +138,12 @@ public class GestoreCampionato : MonoBehaviour {
 			{
 				tempiAccum = new float[10];
 				PlayerPrefsX.SetFloatArray("tempiAccum", tempiAccum);
+				// Resetting StageComputed lets this stage's rival times be generated below, on a
+				// retry too, since thisStage must exceed StageComputed.
+				PlayerPrefs.SetInt("StageComputed", thisStage - 1);
 
 			}else{
 				tempiAccum = PlayerPrefsX.GetFloatArray("tempiAccum");
-			}
-		
-			if(thisStage == 1 || thisStage == 7 || thisStage == 13 || thisStage == 19 || thisStage == 25)
-			{
-				// Resetting on a scene that opens a championship lets its rival times be generated
-				// below, on a retry too, since thisStage must exceed StageComputed.
-				PlayerPrefs.SetInt("StageComputed", thisStage - 1);
 			}
 		
 		
