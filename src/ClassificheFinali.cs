@@ -125,7 +125,7 @@ public class ClassificheFinali : MonoBehaviour {
 		for(int i=0;i<pos.Length;i++){
 			for(int j=0;j<pos.Length;j++){
 				if(i==pos[j]){
-					tempiString[i].text=FormatTime(tempiFinali[j]).ToString();
+					tempiString[i].text=FormatTime(tempiFinali[j]);
 					nomi[i].text=nomiPiloti[j];
 					bandiere[i].spriteName=Bandiere[j].ToString();
 					puntiAiPiloti[j]=puntiAssegnati[i];

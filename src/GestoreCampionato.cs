@@ -33,7 +33,7 @@ public class GestoreCampionato : MonoBehaviour {
 
 	public UILabel[] posizione;
 
-	Component StartTimingCo;
+	StartTiming StartTimingCo;
 
 	public GameObject StartTiming;
 
@@ -251,12 +251,12 @@ public class GestoreCampionato : MonoBehaviour {
 	
 	void Update () {
 		
-		if(((StartTiming)StartTimingCo).TimeStart)
+		if(StartTimingCo.TimeStart)
 		{
 			// The stage clock starts when the start trigger fires, and the flag is cleared so the
 			// offset is taken only once.
 			offset = Time.timeSinceLevelLoad;
-			((StartTiming)StartTimingCo).TimeStart = false;
+			StartTimingCo.TimeStart = false;
 		}
 		
 		// The aggregate standings are built a single time, on the first frame after a championship

@@ -12,7 +12,7 @@ public class HandCamEffect : MonoBehaviour {
 	public GameObject PreRoot;
 	public GameObject GameRoot;
 
-	Component CamSmoothFollowCo;
+	CamSmoothFollow CamSmoothFollowCo;
 	Vector3 originalCameraPosition;
 
 	// Use this for initialization
@@ -47,7 +47,7 @@ public class HandCamEffect : MonoBehaviour {
 
 	public void ChangePOV()
 	{
-		((CamSmoothFollow)CamSmoothFollowCo).enabled = true;
+		CamSmoothFollowCo.enabled = true;
 		PreRoot.SetActive(false);
 		GameRoot.SetActive(true);
 		// Disabling this component is what stops the shake.

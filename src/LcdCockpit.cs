@@ -7,7 +7,7 @@ using UnityEngine;
 public class LcdCockpit : MonoBehaviour {
 
 	public GameObject Drivetrain;
-	Component DrivetrainCo;
+	Drivetrain DrivetrainCo;
 	Rigidbody DrivetrainRigid;
 
 	public TextMesh marcia;
@@ -23,7 +23,7 @@ public class LcdCockpit : MonoBehaviour {
 		DrivetrainCo = Drivetrain.GetComponent<Drivetrain>();
 		DrivetrainRigid  = Drivetrain.GetComponent<Rigidbody>();
 
-		maxRPM = ((Drivetrain)DrivetrainCo).shiftUpRPM;
+		maxRPM = DrivetrainCo.shiftUpRPM;
 
 		rpmBar = GameObject.Find("RpmSi");
 
@@ -32,16 +32,16 @@ public class LcdCockpit : MonoBehaviour {
 
 	void Update () {
 		// The bar is full at shiftUpRPM and can grow past full above it.
-		rpmBar.transform.localScale = new Vector3(((Drivetrain)DrivetrainCo).rpm / (maxRPM), 1, 1);
-gearr = ((Drivetrain)DrivetrainCo).gear;
+		rpmBar.transform.localScale = new Vector3(DrivetrainCo.rpm / (maxRPM), 1, 1);
+gearr = DrivetrainCo.gear;
 		// Gear index 0 is reverse and 1 is neutral, so forward gears are shown as the index minus
 		// one.
 		marcia.text = (gearr - 1) + "";
-		if(((Drivetrain)DrivetrainCo).gear == 0)
+		if(DrivetrainCo.gear == 0)
 		{
 			marcia.text = "R";
 		}
-		if(((Drivetrain)DrivetrainCo).gear == 1)
+		if(DrivetrainCo.gear == 1)
 		{
 			marcia.text = "N";
 		}
@@ -50,7 +50,7 @@ gearr = ((Drivetrain)DrivetrainCo).gear;
 
 		// The lights turn on above 50%, 62.5%, 75%, 83.3% and 100% of shiftUpRPM; with 8000 that
 		// is 4000, 5000, 6000, about 6667 and 8000.
-		if(((Drivetrain)DrivetrainCo).rpm > (maxRPM / 2))
+		if(DrivetrainCo.rpm > (maxRPM / 2))
 		{
 			leds[0].SetActive(true);
 		}else
@@ -58,7 +58,7 @@ gearr = ((Drivetrain)DrivetrainCo).gear;
 				leds[0].SetActive(false);
 		}
 
-		if(((Drivetrain)DrivetrainCo).rpm > ((maxRPM / 2) + (maxRPM / 8)))
+		if(DrivetrainCo.rpm > ((maxRPM / 2) + (maxRPM / 8)))
 		{
 			leds[1].SetActive(true);
 		}else
@@ -66,7 +66,7 @@ gearr = ((Drivetrain)DrivetrainCo).gear;
 			leds[1].SetActive(false);
 		}
 
-		if(((Drivetrain)DrivetrainCo).rpm > ((maxRPM / 2) + (maxRPM / 4)))
+		if(DrivetrainCo.rpm > ((maxRPM / 2) + (maxRPM / 4)))
 		{
 			leds[2].SetActive(true);
 		}else
@@ -74,7 +74,7 @@ gearr = ((Drivetrain)DrivetrainCo).gear;
 			leds[2].SetActive(false);
 		}
 
-		if(((Drivetrain)DrivetrainCo).rpm > ((maxRPM / 2) + (maxRPM / 3)))
+		if(DrivetrainCo.rpm > ((maxRPM / 2) + (maxRPM / 3)))
 		{
 			leds[3].SetActive(true);
 		}else
@@ -82,7 +82,7 @@ gearr = ((Drivetrain)DrivetrainCo).gear;
 			leds[3].SetActive(false);
 		}
 
-		if(((Drivetrain)DrivetrainCo).rpm > ((maxRPM)))
+		if(DrivetrainCo.rpm > ((maxRPM)))
 		{
 			leds[4].SetActive(true);
 		}else

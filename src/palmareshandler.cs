@@ -18,7 +18,7 @@ public class palmareshandler : MonoBehaviour {
 			float a = PlayerPrefs.GetInt("stageswon");
 			float b =  PlayerPrefs.GetInt("stagemade");
 
-			avg = (float)Mathf.RoundToInt(a/b * 100);
+			avg = Mathf.RoundToInt(a/b * 100);
 
 		}
 
