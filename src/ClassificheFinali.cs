@@ -74,10 +74,8 @@ public class ClassificheFinali : MonoBehaviour {
 			rallyOf.text="Rally of Wales Standings";
 		}
 		
-		puntiAccum=new int[10];
-		// The array just allocated is replaced by the stored one, so its length comes from
-		// PlayerPrefs, and it needs at least as many entries as tempiFinali for the addition
-		// below.
+		// The array's length comes from PlayerPrefs, and it needs at least as many entries as
+		// tempiFinali for the addition below.
 		puntiAccum=PlayerPrefsX.GetIntArray("PuntiPiloti");
 		
 		puntiAiPiloti=new int[10];

@@ -328,8 +328,7 @@ public class GestoreCampionato : MonoBehaviour {
 				PlayerTime = Time.timeSinceLevelLoad - offset;
 				EndRace = true;
 			
-				int game = Application.loadedLevel;
-			string lea = "c" + game;
+			string lea = "c" + Application.loadedLevel;
 				// The leaderboard id is "c" plus the scene index, and the score is submitted in
 				// whole milliseconds; 83.4567 s becomes 83456.
 				SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.SubmitScore(lea, (long)(PlayerTime * 1000));
