@@ -99,7 +99,7 @@ public class GestoreCampionato : MonoBehaviour {
 		}
 
 
-		SA.Common.Pattern.Singleton<AndroidAdMobController>.instance.Init(myInterstitials); 
+		SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.Init(myInterstitials); 
 
 		AndroidAdMob.Client.SetInterstisialsUnitID(myInterstitials);
 		

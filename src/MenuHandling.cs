@@ -368,7 +368,7 @@ public class MenuHandling : MonoBehaviour {
 			Singleton<GooglePlayManager>.Instance.ShowLeaderBoardsUI();
 			
 		} else {
-			Singleton<GooglePlayConnection>.instance.connect();
+			Singleton<GooglePlayConnection>.Instance.Connect();
 		}
 		
 	}

@@ -12,7 +12,6 @@ namespace SA.Common.Pattern
 	{
 		static T _instance;
 		public static T Instance { get { return _instance ?? (_instance = new T()); } }
-		public static T instance { get { return Instance; } }
 	}
 }
 
@@ -48,8 +47,6 @@ public class GooglePlayConnection
 		state = GPConnectionState.STATE_CONNECTED;
 		ActionPlayerConnected();
 	}
-
-	public void connect() { Connect(); }
 
 	public void Disconnect()
 	{
