@@ -31,13 +31,13 @@ public class HandCamEffect : MonoBehaviour {
 	void Update () {
 	
 
-		// The offset is at most 0.1 × magnitude per axis; the face factor and the halfway lerp
+		// The offset is at most 0.1 × magnitude per axis; the random intensity and the halfway lerp
 		// bring it down to 0.05 × magnitude.
-		float face = 1.0f - Random.value;
+		float intensity = 1.0f - Random.value;
 		float x = Random.value * 2.0f - 1.0f;
 		float y = Random.value * 2.0f - 1.0f;
-		x *= 0.1f * magnitude * face;
-		y *= 0.1f * magnitude * face;
+		x *= 0.1f * magnitude * intensity;
+		y *= 0.1f * magnitude * intensity;
 
 
 		Camera.main.transform.position = Vector3.Lerp(new Vector3(x + originalCameraPosition.x, y + originalCameraPosition.y, originalCameraPosition.z), originalCameraPosition, 0.5f);
